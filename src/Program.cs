@@ -55,13 +55,13 @@ class Program
                         Console.WriteLine("Invalid choice. Please enter a valid option.");
                         break;
                 }
-
-                Console.Write("Do you want to continue? (Y/N): ");
             }
             else
             {
                 Console.WriteLine("Invalid input. Please enter a valid option.");
             }
+
+            Console.Write("Do you want to continue? (Y/N): ");
         } while (Console.ReadLine().Trim().ToUpper() == "Y");
     }
 

@@ -106,4 +106,11 @@ public class ProgramTests
         Assert.Contains("Kernel Version: 5.10", output);
     }
 
+    [Fact]
+    public void NonNumericInputAsksToContinue()
+    {
+        string output = Run("abc\nY\n3\nN\n");
+        Assert.Matches(@"Invalid input\. Please enter a valid option\.\r?\nDo you want to continue\? \(Y/N\): Menu:", output);
+        Assert.Contains("Kernel Version: 5.10", output);
+    }
 }
