@@ -26,7 +26,7 @@ public class ProgramTests
         string output = Run("1\nN\n");
         double total = Number(output, @"Total RAM Capacity: (\S+) GB");
         double remaining = Number(output, @"Remaining RAM Capacity: (\S+) GB");
-        Assert.InRange(total, 8, 31.999999);
+        Assert.True(total >= 8 && total < 32);
         Assert.True(remaining < total);
     }
 
