@@ -50,7 +50,7 @@ class Program
                         break;
                     case 0:
                         Console.WriteLine("Exiting...");
-                        break;
+                        return;
                     default:
                         Console.WriteLine("Invalid choice. Please enter a valid option.");
                         break;
@@ -62,7 +62,7 @@ class Program
             }
 
             Console.Write("Do you want to continue? (Y/N): ");
-        } while (Console.ReadLine().Trim().ToUpper() == "Y");
+        } while (Console.ReadLine()?.Trim().ToUpper() == "Y");
     }
 
     struct RAMInfo

@@ -91,7 +91,7 @@ public class ProgramTests
     }
 
     [Fact]
-    public void ExitEndsWhenAnswerIsN()
+    public void ExitPrintsExitingAndEnds()
     {
         string output = Run("0\nN\n");
         Assert.Contains("Exiting...", output);
